@@ -1,0 +1,7 @@
+namespace Merlin.Core
+{
+    public interface ICloneable<out T>
+    {
+        T Clone();
+    }
+}
