@@ -1,5 +1,8 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Threading;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -24,7 +27,41 @@ namespace Tests
             {
                 Console.SetOut(console);
             }
-            return writer.ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+            return Lines(writer, writer);
+        }
+
+        /// <summary>
+        /// For a sample that prints in the background: waits until its output holds the last line
+        /// expected, for 30 seconds at most.
+        /// </summary>
+        public static string[] Until(Action sample, string last)
+        {
+            var writer = new StringWriter();
+            var console = Console.Out;
+            var synchronized = TextWriter.Synchronized(writer);
+            Console.SetOut(synchronized);
+            try
+            {
+                sample();
+                var waited = Stopwatch.StartNew();
+                while (!Lines(writer, synchronized).Contains(last) && waited.Elapsed < TimeSpan.FromSeconds(30))
+                    Thread.Sleep(50);
+                return Lines(writer, synchronized);
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+        }
+
+        /// <summary>
+        /// The synchronized writer locks itself while it writes, so holding its lock reads a
+        /// whole line at a time.
+        /// </summary>
+        private static string[] Lines(StringWriter writer, object writing)
+        {
+            lock (writing)
+                return writer.ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.None);
         }
     }
 }
