@@ -18,7 +18,6 @@ namespace SqlServerStandIn
         private string _connectionString;
         private string _path;
         private ConnectionState _state;
-        private Transaction _transaction;
 
         public SqlServerConnection()
         {
@@ -63,10 +62,6 @@ namespace SqlServerStandIn
             get { return _state; }
         }
 
-        /// <summary>
-        /// Opens the SQLite connection, which enlists in the ambient transaction; it then stays
-        /// open until that transaction has ended, as SQLite enlists correctly only while open.
-        /// </summary>
         public override void Open()
         {
             if (Inner.State != ConnectionState.Open)
@@ -76,25 +71,13 @@ namespace SqlServerStandIn
                         Build();
                 Inner.Open();
             }
-            var transaction = Transaction.Current;
-            if (transaction != null && _transaction == null)
-            {
-                _transaction = transaction;
-                transaction.TransactionCompleted += (sender, e) =>
-                {
-                    _transaction = null;
-                    if (_state == ConnectionState.Closed)
-                        Inner.Close();
-                };
-            }
             SetState(ConnectionState.Open);
         }
 
         public override void Close()
         {
             SetState(ConnectionState.Closed);
-            if (_transaction == null)
-                Inner.Close();
+            Inner.Close();
         }
 
         public override void ChangeDatabase(string databaseName)
