@@ -32,8 +32,7 @@ namespace Merlin.Data
         }
 
         public DbManager(string connectionStringName)
-            : this(ConfigurationManager.ConnectionStrings[connectionStringName]
-                   ?? throw new ArgumentException("No connection string named " + connectionStringName + ".", nameof(connectionStringName)))
+            : this(ConfigurationManager.ConnectionStrings[connectionStringName])
         {
         }
 
