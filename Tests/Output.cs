@@ -16,23 +16,12 @@ namespace Tests
     {
         public static string[] Of(Action sample)
         {
-            var writer = new StringWriter();
-            var console = Console.Out;
-            Console.SetOut(writer);
-            try
-            {
-                sample();
-            }
-            finally
-            {
-                Console.SetOut(console);
-            }
-            return Lines(writer, writer);
+            return Until(sample, null);
         }
 
         /// <summary>
         /// For a sample that prints in the background: waits until its output holds the last line
-        /// expected, for 30 seconds at most.
+        /// expected, for 30 seconds at most; with no line given it does not wait.
         /// </summary>
         public static string[] Until(Action sample, string last)
         {
@@ -44,7 +33,7 @@ namespace Tests
             {
                 sample();
                 var waited = Stopwatch.StartNew();
-                while (!Lines(writer, synchronized).Contains(last) && waited.Elapsed < TimeSpan.FromSeconds(30))
+                while (last != null && !Lines(writer, synchronized).Contains(last) && waited.Elapsed < TimeSpan.FromSeconds(30))
                     Thread.Sleep(50);
                 return Lines(writer, synchronized);
             }
