@@ -15,6 +15,7 @@ namespace SqlServerStandIn
     public sealed class SqlServerCommand : DbCommand
     {
         private const RegexOptions Options = RegexOptions.IgnoreCase | RegexOptions.Singleline;
+        private const string IfExists = @"\s*if\s+exists\s*\(\s*select\s+\*\s+from\s+sys\.objects\s+where\s+name\s*=\s*'\w+'\s*\)\s*";
         private readonly DbCommand _parameters = SqlServerConnection.Sqlite.CreateCommand();
 
         public override string CommandText { get; set; }
@@ -99,12 +100,12 @@ namespace SqlServerStandIn
                     sql = reader.GetString(1);
                 }
                 var arguments = exec.Groups[2].Value.Split(',').Select(argument => argument.Trim()).Where(argument => argument.Length > 0).ToArray();
-                values = names.Zip(arguments, (parameter, argument) => new { parameter, value = argument.StartsWith("@") ? values[argument.Substring(1)] : argument.Trim('\'') })
+                values = names.Zip(arguments, (parameter, argument) => new { parameter, value = values[argument.TrimStart('@')] })
                     .ToDictionary(pair => pair.parameter, pair => pair.value, StringComparer.OrdinalIgnoreCase);
             }
 
             var create = Regex.Match(sql, @"^\s*create\s+proc(?:edure)?\s+(?:\w+\.)?(\w+)(.*?)\bas\b(.*)$", Options);
-            var drop = Regex.Match(sql, @"^\s*(?:if\s+exists\s*\(\s*select\s+\*\s+from\s+sys\.objects\s+where\s+name\s*=\s*'\w+'\s*\)\s*)?drop\s+proc(?:edure)?\s+(\w+)", Options);
+            var drop = Regex.Match(sql, @"^\s*(?:" + IfExists + @")?drop\s+proc(?:edure)?\s+(\w+)", Options);
             if (create.Success)
             {
                 values = new Dictionary<string, object>
@@ -119,7 +120,7 @@ namespace SqlServerStandIn
             if (drop.Success)
                 return Command("delete from __procs where name = @name", new Dictionary<string, object> { ["name"] = drop.Groups[1].Value });
 
-            sql = Regex.Replace(sql, @"^\s*if\s+exists\s*\(\s*select\s+\*\s+from\s+sys\.objects\s+where\s+name\s*=\s*'\w+'\s*\)\s*drop\s+table\b", "drop table if exists", Options);
+            sql = Regex.Replace(sql, @"^" + IfExists + @"drop\s+table\b", "drop table if exists", Options);
             sql = Regex.Replace(sql, @"\bselect\s+top\s*\(?\s*(\d+)\s*\)?\s+(.*?)\s*;?\s*$", "select $2 limit $1", Options);
             sql = Regex.Replace(sql, @"\b(from|join|update|into|table|insert)(\s+)\[?\w+\]?\.(\[?\w+\]?)", "$1$2$3", Options);
             sql = Regex.Replace(sql, @"\binsert\s+(?!into\b)", "insert into ", Options);
