@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using BindingBaseExamples;
 using Xunit;
 
@@ -56,6 +58,17 @@ namespace Tests
             person.FirstName = "Anna";
 
             Assert.False(person.IsChanged);
+        }
+
+        [Fact]
+        public void PeopleSortByFirstNameLastNameThenAge()
+        {
+            var people = new List<PersonInfo> { PersonInfo.New("Anna", "Miller", 45), PersonInfo.New("Anna", "Miller", 30), PersonInfo.New("Adam", "Smith", 50) };
+
+            people.Sort();
+
+            Assert.Equal(new[] { 50, 30, 45 }, people.Select(person => person.Age));
+            Assert.Equal(0, PersonInfo.New("Anna", "Miller", 45).CompareTo(PersonInfo.New("Anna", "Miller", 45)));
         }
     }
 }

@@ -78,5 +78,16 @@ namespace Tests
             list.RemoveSort();
             Assert.Equal(new[] { "Milo", "John", "Adam" }, System.Linq.Enumerable.Select(list, p => p.FirstName));
         }
+
+        [Fact]
+        public void PeopleSortByFirstNameLastNameThenAge()
+        {
+            var people = new System.Collections.Generic.List<PersonInfo> { PersonInfo.New("John", "Doe", 38), PersonInfo.New("John", "Doe", 20), PersonInfo.New("Adam", "Doe", 50) };
+
+            people.Sort();
+
+            Assert.Equal(new[] { 50, 20, 38 }, System.Linq.Enumerable.Select(people, p => p.Age));
+            Assert.Equal(0, PersonInfo.New("John", "Doe", 38).CompareTo(PersonInfo.New("John", "Doe", 38)));
+        }
     }
 }

@@ -45,6 +45,9 @@ namespace Tests
                 DbHelper.UpdateProduct(original);
             }
             Assert.False(DbHelper.GetProducts().Single(product => product.Id == 712).MakeFlag);
+
+            DbHelper.UpdateProduct(DbHelper.GetProducts().Single(product => product.Id == 1));
+            Assert.Null(DbHelper.GetProducts().Single(product => product.Id == 1).Color);
         }
 
         [Fact]

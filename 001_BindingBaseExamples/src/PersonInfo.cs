@@ -90,14 +90,10 @@ namespace BindingBaseExamples
 
         public int CompareTo(PersonInfo other)
         {
-            if (other == null) return 0;
-            if (_firstName == other.FirstName &&
-                _lastName == other.LastName &&
-                _age == other.Age)
-            {
-                return 1;
-            }
-            return 0;
+            if (other == null) return 1;
+            int result = String.Compare(_firstName, other.FirstName);
+            if (result == 0) result = String.Compare(_lastName, other.LastName);
+            return result != 0 ? result : _age.CompareTo(other.Age);
         }
 
         #endregion

@@ -89,11 +89,12 @@ namespace BindingListViewExamples
         public int CompareTo(PersonInfo other)
         {
             if (other == null)
-                return 0;
-
-            if (_firstName == other.FirstName && _lastName == other.LastName && _age == other.Age)
                 return 1;
-            return 0;
+
+            int result = string.Compare(_firstName, other.FirstName);
+            if (result == 0)
+                result = string.Compare(_lastName, other.LastName);
+            return result != 0 ? result : _age.CompareTo(other.Age);
         }
     }
 }

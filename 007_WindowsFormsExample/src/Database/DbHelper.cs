@@ -56,7 +56,7 @@ namespace WindowsFormsExample.Database
                                      " SET Name = '" + EscapeSql(productInfo.Name) + "', " +
                                      "ProductNumber = '" + EscapeSql(productInfo.ProductNumber) + "', " +
                                      "MakeFlag = '" + productInfo.MakeFlag + "', " +
-                                     "Color = '" + EscapeSql(productInfo.Color) + "', " +
+                                     "Color = " + (productInfo.Color == null ? "NULL" : "'" + EscapeSql(productInfo.Color) + "'") + ", " +
                                      "SafetyStockLevel = " + productInfo.SafetyStockLevel +
                                      " WHERE ProductId = " + productInfo.Id
                                      ).ExecuteNonQuery();
