@@ -58,8 +58,8 @@ namespace DataAccessExamples {
 
         public static void Sample04() {
             using (var mgr = new DbManager()) {
-                var i = mgr.SetSpCommand("uspGetEmployeeManagers", 4);
-                i.BeginExecuteReader(
+                mgr.SetSpCommand("uspGetEmployeeManagers", 4)
+                   .BeginExecuteReader(
                     ar =>
                        {
                            using (var reader = DbManager.EndExecuteReader(ar)) {
