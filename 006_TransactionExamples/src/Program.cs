@@ -268,7 +268,7 @@ namespace TransactionExamples
         {
             using (StringReader reader = new StringReader(Resources.insttransactions))
             {
-                StringBuilder stored_procedure = new StringBuilder();
+                StringBuilder batch = new StringBuilder();
 
                 while (true)
                 {
@@ -286,20 +286,20 @@ namespace TransactionExamples
                     {
                         using (DbManager manager = new DbManager())
                         {
-                            manager.SetCommand(CommandType.Text, stored_procedure.ToString())
+                            manager.SetCommand(CommandType.Text, batch.ToString())
                                 .ExecuteNonQuery();
                         }
 
                         // A fresh builder starts the next batch, so no statement is sent twice.
                         // Text after the last "go" line is never executed.
-                        stored_procedure = new StringBuilder();
+                        batch = new StringBuilder();
                     }
                     else
                     {
                         // Lines are trimmed before they are kept, so indentation inside a batch is
                         // not preserved.
-                        stored_procedure.Append(line.Trim());
-                        stored_procedure.Append(Environment.NewLine);
+                        batch.Append(line.Trim());
+                        batch.Append(Environment.NewLine);
                     }
                 }
             }
