@@ -171,7 +171,7 @@ namespace WindowsFormsExample.Entities
             set { SetProperty(ref _discontinuedDate, value); }
         }
 
-        void IMapDataRecord.Map(System.Data.IDataRecord record)
+        void IMapDataRecord.Map(IDataRecord record)
         {
             _id = record.GetInt32("ProductID");
             _name = record.GetString("Name");
@@ -228,7 +228,6 @@ namespace WindowsFormsExample.Entities
                 _reorderPoint = this._reorderPoint
             };
 
-            productInfo._safetyStockLevel = _safetyStockLevel;
             productInfo._standardCost = _standardCost;
             productInfo._listPrice = _listPrice;
             productInfo._size = _size;
