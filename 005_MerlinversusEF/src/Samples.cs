@@ -63,7 +63,7 @@ namespace MerlinversusEF
             {
                 // FirstOrDefault returns null when no row has ProductID 250, and the fixed id
                 // keeps every run reading the same row.
-                Product product = dbContext.Products.Where(products => products.ProductID == 250).FirstOrDefault();
+                Product product = dbContext.Products.Where(product => product.ProductID == 250).FirstOrDefault();
             }
         }
         #endregion PerformEF6GetProductTask
